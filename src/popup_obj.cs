@@ -1,0 +1,134 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Generic popup that wires its buttons by child name in Start, so children renamed in the scene
+/// lose their behaviour.
+/// </summary>
+public class popup_obj : MonoBehaviour
+{
+    public string message = string.Empty;
+    public bool is_share;
+    public bool is_success;
+    public string share_txt = string.Empty;
+    public Sprite more_img;
+    public string analytics_refer = "refer_popup";
+
+    // Use this for initialization
+    void Start()
+    {
+        var gm = game_controller.instance();
+
+        for (int i = 0; i < gameObject.transform.childCount; i++)
+        {
+            // An empty message keeps the text already set in the prefab.
+            if (gameObject.transform.GetChild(i).transform.name == "message_txt" && message.Length > 0)
+            {
+                gameObject.transform.GetChild(i).transform.GetComponent<Text>().text = message;
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "close_btn")
+            {
+                // The close button is hidden, so closing goes through ok_btn or Escape.
+                gameObject.transform.GetChild(i).gameObject.SetActive(false);
+
+                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(back);
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "ok_btn")
+            {
+               gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(back);
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "share_btn")
+            {
+                gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
+                // Listeners are cleared first so a prefab-assigned handler does not also fire.
+                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.RemoveAllListeners();
+                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                {
+
+                    int getTypeShare = 0; // 0 : Level , 1 : Car
+                    // random(0, 1) makes 0 about twice as likely as 1, so the car branch is chosen
+                    // more often. Cars share from index 50 upward, levels below it.
+                    int setRandomShare = helper.random_not_duplicate(0, 1);
+                    Debug.Log(setRandomShare);
+                    if(setRandomShare == 1)
+                    {
+                        int selectedMap = PlayerPrefs.GetInt("SelectedLevel", 1);
+                        getTypeShare = selectedMap;
+                    }
+                    else
+                    {
+                        int SelectedCar = PlayerPrefs.GetInt("SelectedCar", 0);
+                        getTypeShare = SelectedCar + 50;
+                    }
+                    string txt = string.Empty;
+                    switch (helper.random(1, 2))
+                    {
+                        case 1:
+                            txt = string_localized.tap_to_play();
+                            break;
+                        default:
+                            txt = string_localized.challenge_me_();
+                            break;
+                    }
+
+                    game_controller.instance().share(share_txt, string.Empty, txt, getTypeShare);
+                });
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "fb_btn")
+            {
+                gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
+
+                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    game_controller.Instance.like();
+                });
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "youtube_btn")
+            {
+                gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "rate_btn")
+            {
+                gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
+
+                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    game_controller.Instance.rate();
+                });
+            }
+
+            if (gameObject.transform.GetChild(i).transform.name == "more_img")
+            {
+                bool can_active = more_img != null;
+                gameObject.transform.GetChild(i).transform.gameObject.SetActive(can_active);
+
+                if (can_active)
+                {
+                    gameObject.transform.GetChild(i).transform.GetComponent<Image>().sprite = more_img;
+                }
+            }
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Android back key closes the popup.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            back();
+        }
+    }
+
+    public void back()
+    {
+        Destroy(gameObject);
+    }
+}
