@@ -141,6 +141,8 @@ public class game_controller : MonoBehaviour {
 
 	//--------------------------------------SHOP
 	public void shop(string analytic_refer){
+		item_free.transform.parent.gameObject.SetActive(true);
+		analytics.UI("shop",analytic_refer,string.Empty);
 	}
 
 	public void init_or_update_shop(bool status,string message = ""){

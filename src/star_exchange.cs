@@ -50,7 +50,7 @@ public class star_exchange : MonoBehaviour
                     string msg = "+" + helper.format_thousand_space(amount_stars)
                                  + " stars.";
                     game_controller.Instance.show_message(msg,
-                        sprite_image: stars);
+                        img_more: stars);
                     Master.Audio.PlaySound("snd_getReward");
                     analytics.FINANCIAL("stars", amount_stars.ToString(), string.Empty);
                 }));

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 public partial class string_localized
 {
 	/// <summary>
-	/// Static, so one selection is shared by the whole game; nothing shown assigns it, so it stays
-	/// null until set.
+	/// Static, so one selection is shared by the whole game; LANGUAGE_INIT sets it to the selected
+	/// language's code.
 	/// </summary>
 	public static string language_selected;
 
-	private static string SETTING_LANGUAGE;
+	private static string SETTING_LANGUAGE = "SETTING_LANGUAGE";
 
 	public static List<language_obj> LIST_LANGUAGE_OBJ;
 

@@ -17,6 +17,7 @@ public class unity_ads: MonoBehaviour
         options.resultCallback = AdCallbackhandler;
         if (Advertisement.IsReady(zone)) {
             Advertisement.Show(zone, options);
+            StartCoroutine(WaitForAd());
         }
     }
 
