@@ -1,4 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
+using product = Stores.GoogleIn_App.product;
 using Facebook.Unity;
 using System;
 using System.Collections;

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public class server_v1 : MonoBehaviour
 {
-	static readonly string SERVER_URL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://game-server.example";
+	static string SERVER_URL { get { return Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://game-server.example"; } }
 
 	//从協同程序獲得數據的方式
 	public static IEnumerator request(string url_more, Dictionary<string, string> list_params, request_callback rc)
