@@ -118,7 +118,7 @@ namespace game_server
 				DateTime now = DateTime.UtcNow;
 				return JsonSerializer.Serialize(new { year = now.Year, month = now.Month, day = now.Day, hour = now.Hour, minute = now.Minute, second = now.Second });
 			case "/api/device_id":
-				if (device == null)
+				if (string.IsNullOrEmpty(device))
 				{
 					return result(false, "missing field: device_unique_identifier");
 				}
@@ -128,7 +128,7 @@ namespace game_server
 				}
 				return result(true, encode64(device_numbers[device].ToString()));
 			case "/api/installed_games":
-				if (device == null)
+				if (string.IsNullOrEmpty(device))
 				{
 					return result(false, "missing field: device_unique_identifier");
 				}
@@ -137,7 +137,7 @@ namespace game_server
 			case "/share/submit_content":
 				foreach (string name in new string[] { "title", "character_index", "language" })
 				{
-					if (form[name] == null)
+					if (string.IsNullOrEmpty(form[name]))
 					{
 						return result(false, "missing field: " + name);
 					}
