@@ -28,8 +28,7 @@ public class ads_tests
 	[Fact]
 	public void without_admob_the_gift_popup_video_plays_through_unity_ads_and_only_a_finished_ad_rewards()
 	{
-		play.start();
-		MobileAds.TestFailLoads = true;
+		play.start(switches: () => MobileAds.TestFailLoads = true);
 		play.wait(2.5f);
 		play.click("Canvas/gift_btn");
 		play.click("Canvas/gift_popup(Clone)/video_btn");
@@ -91,8 +90,7 @@ public class ads_tests
 		play.click("Canvas/menu/hide_banner_btn");
 		Assert.Contains("APPLOVIN: hide banner", play.output.ToString());
 
-		play.start();
-		MobileAds.TestFailLoads = true;
+		play.start(switches: () => MobileAds.TestFailLoads = true);
 		play.click("Canvas/menu/banner_delay_btn");
 		play.wait(0.5f);
 		Assert.DoesNotContain("APPLOVIN: show banner", play.output.ToString());

@@ -81,7 +81,7 @@ public static class play
 		return file;
 	}
 
-	public static void start(string prefs = null, bool with_server = true, string identifier = "com.mega.four")
+	public static void start(string prefs = null, bool with_server = true, string identifier = "com.mega.four", Action switches = null, string device = null)
 	{
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", with_server ? server.url : "http://127.0.0.1:9");
 		Environment.SetEnvironmentVariable("GAME_IDENTIFIER", identifier);
@@ -93,12 +93,17 @@ public static class play
 		Advertisement.TestNeverReady = false;
 		UnityPurchasing.TestPays = false;
 		UnityPurchasing.TestFailInitialize = false;
+		SystemInfo.deviceUniqueIdentifier = device ?? Guid.NewGuid().ToString("N");
 		Host.DeviceManufacturer = "Google";
 		Host.DeviceModel = "Pixel 3";
 		Time.timeScale = 1;
+		if (switches != null) {
+			switches();
+		}
 		output = new StringWriter();
 		Console.SetOut(output);
 		program.start(prefs ?? new_prefs());
+		Host.Frame();
 	}
 
 	public static void wait(float seconds)

@@ -45,8 +45,7 @@ public class shop_tests
 	[Fact]
 	public void a_store_that_fails_to_start_leaves_the_price_tags_and_buys_nothing()
 	{
-		play.start();
-		UnityPurchasing.TestFailInitialize = true;
+		play.start(switches: () => UnityPurchasing.TestFailInitialize = true);
 		open_shop();
 		Assert.Equal("...", play.label(ITEM_1 + "/Price/PriceLabel"));
 		Assert.Equal("100", play.label(ITEM_1 + "/Value/ValueLabel"));

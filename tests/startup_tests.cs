@@ -32,12 +32,10 @@ public class startup_tests
 	[Fact]
 	public void games_installed_on_the_device_leave_the_cross_promotion_list()
 	{
-		SystemInfo.deviceUniqueIdentifier = "device-with-two-games";
-		play.start(identifier: "com.mega.two");
+		play.start(identifier: "com.mega.two", device: "device-with-two-games");
 		play.wait(1);
-		play.start();
+		play.start(device: "device-with-two-games");
 		play.wait(1);
-		SystemInfo.deviceUniqueIdentifier = "test-device";
 		Assert.DoesNotContain(new game("com.mega.two"), ads_games.list);
 		Assert.DoesNotContain(new game("com.mega.four"), ads_games.list);
 		Assert.Equal(3, ads_games.list.Count);
