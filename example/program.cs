@@ -134,6 +134,10 @@ public static class program
 		if (texture != null) {
 			s += alpha(texture.color);
 		}
+		Slider slider = go.GetComponent<Slider>();
+		if (slider != null) {
+			s += " value " + slider.value.ToString(CultureInfo.InvariantCulture);
+		}
 		Image image = go.GetComponent<Image>();
 		if (image != null && image.sprite != null) {
 			s += " image " + image.sprite.name;

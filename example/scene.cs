@@ -72,6 +72,7 @@ public static class scene
 		button("interstitial_btn", menu, "Interstitial", gc.show_ads_interstitial);
 		button("interstitial_delay_btn", menu, "Interstitial delay", delegate() { gc.StartCoroutine(gc.show_ads_interstitial_delay()); });
 		button("loading_btn", menu, "Loading", delegate() { gc.show_loading_popup(); });
+		button("hide_loading_btn", menu, "Hide loading", gc.hide_loading_popup);
 		button("test_btn", menu, "Test", gc.test);
 		button("quit_btn", menu, "Quit", gc.quit);
 
