@@ -188,12 +188,6 @@ namespace UnityHost
             return true;
         }
 
-        /// <summary>The live objects without a parent, in creation order.</summary>
-        public static List<GameObject> Roots()
-        {
-            return objects.FindAll(go => go.transform.parent == null);
-        }
-
         //--------------------------------------LIFECYCLE
         static bool live(Component c) { return c.is_enabled && c.gameObject.activeInHierarchy; }
 
