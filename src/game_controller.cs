@@ -724,6 +724,7 @@ public class game_controller : MonoBehaviour {
 	public void init_btn_video_share()
 	{
 		btn_video = Instantiate (btn_video_prefab, GUI.transform);
+		is_init_video_ads = false;
 	}
 
 	//--------------------------------------HOME
@@ -738,8 +739,8 @@ public class game_controller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called every frame; the first call wires the button once, and after that ad readiness is
-	/// polled every beat_time (2 s) only while the button is hidden.
+	/// Called every frame; the first call after init_btn_video_share wires the new button, and after
+	/// that ad readiness is polled every beat_time (2 s) only while the button is hidden.
 	/// </summary>
 	void check_video_ads_beat()
 	{
