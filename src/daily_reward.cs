@@ -22,14 +22,13 @@ public class daily_reward: MonoBehaviour
 
 	static string today_month_year()
 	{
-		// Uses the server date, so today_month_year_server must be set before any streak check;
-		// yesterday instead uses the device clock.
+		// Uses the server date, so today_month_year_server must be set before any streak check.
 		return today_month_year_server.ToString("dd_MM_yyyy");
 	}
 
 	static string yesterday_month_year()
 	{
-		return DateTime.Today.AddDays(-1).ToString("dd_MM_yyyy");
+		return today_month_year_server.AddDays(-1).ToString("dd_MM_yyyy");
 	}
 
 	static string last_day_month_year()
