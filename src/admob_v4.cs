@@ -202,11 +202,14 @@ public class admob_v4 : MonoBehaviour {
         if (interstitial != null) {
             interstitial.Destroy();
             Debug.Log("hide ads interstitial");
+            RequestInterstitial();
         }
     }
     public void show_ads_insterstitial() {
         if (interstitial != null) {
             if (interstitial.IsLoaded()) {
+                InterstitialAd shown = interstitial;
+                shown.OnAdClosed += delegate (object sender, EventArgs args) { shown.Destroy(); };
                 interstitial.Show();
                 print("show ads interstitial");
                 // A new interstitial is requested right after Show, so one is loading for the next

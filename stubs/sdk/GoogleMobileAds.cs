@@ -84,6 +84,7 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdClosed;
         readonly string ad_unit_id;
         bool loaded, destroyed;
 
@@ -107,10 +108,15 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return loaded; }
 
+        /// <summary>The player closes the ad on a later frame.</summary>
         public void Show()
         {
             Debug.Log("ADMOB: show interstitial");
             loaded = false;
+            Host.Post(() => {
+                Debug.Log("ADMOB: interstitial closed");
+                OnAdClosed?.Invoke(this, EventArgs.Empty);
+            });
         }
 
         public void Destroy()
