@@ -20,8 +20,7 @@ public class effect_zoom: MonoBehaviour
 		// Step per beat, e.g. (1.2 - 0) / (0.5 / 0.02) = 0.048 per tick over 25 ticks.
 		amount_zoom = (scale_end - scale_begin) / amount_change;
 
-		// Starts from one step, not scale_begin, and z scale 0 flattens the object until the end.
-		this.gameObject.transform.localScale = new Vector3(amount_zoom, amount_zoom, 0);
+		this.gameObject.transform.localScale = new Vector3(scale_begin, scale_begin, 1);
 	}
 
 	// Update is called once per frame

@@ -61,6 +61,7 @@ public class server_v1 : MonoBehaviour
 			rr.is_success = false;
 			rr.data = www.error;
 		}
+		www.Dispose();
 
 
 		rc(rr);

@@ -120,7 +120,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real HTTP POST of the form, started at once; yield it to wait for the answer.</summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         volatile bool done;
@@ -154,6 +154,9 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !done; } }
+
+        /// <summary>Nothing native is held here; the answer was released when it was read.</summary>
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass
