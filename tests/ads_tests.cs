@@ -23,6 +23,15 @@ public class ads_tests
 		Assert.Equal(1, PlayerPrefs.GetInt("QUEST_PROGRESS_07"));
 		play.wait(2.5f);
 		Assert.NotNull(play.find(VIDEO_BTN));
+
+		// A newly loaded scene's controller copy gives the kept controller a new button, which works.
+		UnityEngine.Object.Destroy(play.find(VIDEO_BTN));
+		Host.Frame();
+		new GameObject("game_controller").AddComponent<game_controller>();
+		play.wait(2.5f);
+		play.click(VIDEO_BTN);
+		play.wait(0.3f);
+		Assert.Equal(100, (int)Master.Stats.Gem);
 	}
 
 	[Fact]
@@ -69,6 +78,14 @@ public class ads_tests
 		play.click("Canvas/menu/interstitial_btn");
 		Assert.Contains("ADMOB: show interstitial", play.output.ToString());
 		Assert.Equal(0, game_controller.count_interstitial);
+
+		// A hidden interstitial is replaced by a new one for the next call.
+		game_controller.Instance.GetComponent<admob_v4>().hide_ads_interstitial();
+		play.wait(0.2f);
+		game_controller.count_interstitial = 6;
+		play.output.GetStringBuilder().Clear();
+		play.click("Canvas/menu/interstitial_btn");
+		Assert.Contains("ADMOB: show interstitial", play.output.ToString());
 
 		remove_ads.is_remove_ads = true;
 		play.wait(0.2f);

@@ -58,6 +58,9 @@ public class gift_tests
 	public void the_streak_grows_to_day_4_plus_and_keeps_four_days()
 	{
 		Host.Reset(null);
+		daily_reward.today_month_year_server = DateTime.Today.AddDays(1);
+		PlayerPrefs.SetString("DAILY_REWARD_DATA", day(0));
+		Assert.True(daily_reward.is_day_2(), "the server's day, not the device's, comes after yesterday");
 		daily_reward.today_month_year_server = DateTime.Today;
 		PlayerPrefs.SetString("DAILY_REWARD_DATA", day(-1));
 		Assert.True(daily_reward.is_day_2() && !daily_reward.is_day_3());
