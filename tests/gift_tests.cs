@@ -12,7 +12,7 @@ public class gift_tests
 
 	static void open_gift()
 	{
-		play.wait(1.5f);
+		play.wait(2.5f);
 		play.click("Canvas/gift_btn");
 	}
 
