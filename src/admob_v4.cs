@@ -205,7 +205,7 @@ public class admob_v4 : MonoBehaviour {
             RequestInterstitial();
         }
     }
-    public void show_ads_insterstitial() {
+    public void show_ads_interstitial() {
         if (interstitial != null) {
             if (interstitial.IsLoaded()) {
                 InterstitialAd shown = interstitial;

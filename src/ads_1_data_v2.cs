@@ -37,7 +37,7 @@ public class ads_1_data_v2 : MonoBehaviour {
             case "com.alphabet.puzzleforkidspro":
                 agd = new ads_game_data(game_id: "com.alphabet.puzzleforkidspro",
                                         IS_FOR_CHILD_COPPA: FOR_CHILD_COPPA,
-                                        unity_adnroid: "UNITY_ANDROID_GAME_ID_1",
+                                        unity_android: "UNITY_ANDROID_GAME_ID_1",
                                         unity_ios: "UNITY_IOS_GAME_ID_1",
                                         admob_android_id: "ADMOB_ANDROID_APP_ID_1",
                                         admob_android_banner: "ADMOB_ANDROID_BANNER_ID_1",
@@ -53,7 +53,7 @@ public class ads_1_data_v2 : MonoBehaviour {
             case "com.alphabet.princess":
                 agd = new ads_game_data(game_id: "com.alphabet.princess",
                                         IS_FOR_CHILD_COPPA: FOR_CHILD_COPPA,
-                                        unity_adnroid: "UNITY_ANDROID_GAME_ID_2",
+                                        unity_android: "UNITY_ANDROID_GAME_ID_2",
                                         unity_ios: "UNITY_IOS_GAME_ID_2",
                                         admob_android_id: "ADMOB_ANDROID_APP_ID_2",
                                         admob_android_banner: "ADMOB_ANDROID_BANNER_ID_2",
@@ -69,7 +69,7 @@ public class ads_1_data_v2 : MonoBehaviour {
             case "com.mega.two":
                 agd = new ads_game_data(game_id: "com.mega.two",
                                         IS_FOR_CHILD_COPPA: FOR_EVERYONE,
-                                        unity_adnroid: "UNITY_ANDROID_GAME_ID_3",
+                                        unity_android: "UNITY_ANDROID_GAME_ID_3",
                                         unity_ios: "UNITY_IOS_GAME_ID_3",
                                         admob_android_id: "ADMOB_ANDROID_APP_ID_3",
                                         admob_android_banner: "ADMOB_ANDROID_BANNER_ID_3",
@@ -85,7 +85,7 @@ public class ads_1_data_v2 : MonoBehaviour {
             case "com.mega.four":
                 agd = new ads_game_data(game_id: "com.mega.four",
                                         IS_FOR_CHILD_COPPA: FOR_EVERYONE,
-                                        unity_adnroid: "UNITY_ANDROID_GAME_ID_4",
+                                        unity_android: "UNITY_ANDROID_GAME_ID_4",
                                         unity_ios: "UNITY_IOS_GAME_ID_4",
                                         admob_android_id: "ADMOB_ANDROID_APP_ID_4",
                                         admob_android_banner: "ADMOB_ANDROID_BANNER_ID_4",
@@ -105,7 +105,7 @@ public class ads_1_data_v2 : MonoBehaviour {
                 print("WARNING: NO ADS DATA");
                 agd = new ads_game_data(game_id: "com.alphabet.puzzleforkidspro",
                                         IS_FOR_CHILD_COPPA: FOR_CHILD_COPPA,
-                                        unity_adnroid: "UNITY_ANDROID_GAME_ID_1",
+                                        unity_android: "UNITY_ANDROID_GAME_ID_1",
                                         unity_ios: "UNITY_IOS_GAME_ID_1",
                                         admob_android_id: "ADMOB_ANDROID_APP_ID_1",
                                         admob_android_banner: "ADMOB_ANDROID_BANNER_ID_1",
@@ -185,13 +185,9 @@ public class ads_1_data_v2 : MonoBehaviour {
         public string applovin_key;
         public bool is_banner_bottom;
 
-        /// <summary>
-        /// The parameter unity_adnroid is stored in the field unity_android. Every entry passes it
-        /// as a named argument, so renaming the parameter breaks all of them.
-        /// </summary>
         public ads_game_data(string game_id,
                             bool IS_FOR_CHILD_COPPA,
-                            string unity_adnroid,
+                            string unity_android,
                             string unity_ios,
                             string admob_android_id,
                             string admob_android_banner,
@@ -205,7 +201,7 @@ public class ads_1_data_v2 : MonoBehaviour {
                             bool is_banner_bottom) {
             this.game_id = game_id;
             this.IS_FOR_CHILD_COPPA = IS_FOR_CHILD_COPPA;
-            this.unity_android = unity_adnroid;
+            this.unity_android = unity_android;
             this.unity_ios = unity_ios;
             this.admob_android_id = admob_android_id;
             this.admob_android_banner = admob_android_banner;

@@ -223,7 +223,7 @@ public class game_controller : MonoBehaviour {
 	public void set_money_unit(int money_unit_add){
 		Master.Stats.Gem += money_unit_add;
 	}
-	bool is_enought_money(int price_unit){
+	bool is_enough_money(int price_unit){
 		return get_money_unit () >= price_unit;
 	}
 
@@ -667,7 +667,7 @@ public class game_controller : MonoBehaviour {
 			}
 			if(get_admob().is_interstitial_ready)
 			{
-				get_admob().show_ads_insterstitial();
+				get_admob().show_ads_interstitial();
 				analytics.ADS("interstitial","admob",string.Empty);
 			}
 		}

@@ -25,7 +25,7 @@ public class helper : MonoBehaviour
         CORNER_BOTTOM_LEFT = 3,
         CORNER_BOTTOM_RIGHT = 4;
 
-    static int amount_pixed_border;
+    static int amount_pixel_border;
 
     private const int
         SHIFT_LEFT = 1,

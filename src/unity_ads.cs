@@ -14,7 +14,7 @@ public class unity_ads: MonoBehaviour
         }
 
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhandler;
+        options.resultCallback = AdCallbackHandler;
         if (Advertisement.IsReady(zone)) {
             Advertisement.Show(zone, options);
             StartCoroutine(WaitForAd());
@@ -24,7 +24,7 @@ public class unity_ads: MonoBehaviour
     /// <summary>
     /// Only a finished ad grants the bonus; skipped and failed ads give nothing.
     /// </summary>
-    void AdCallbackhandler(ShowResult result) {
+    void AdCallbackHandler(ShowResult result) {
         switch (result) {
             case ShowResult.Finished:
                 Debug.Log("Ad Finished. Rewarding player...");
