@@ -36,13 +36,13 @@ public class device: MonoBehaviour
 						helper.LOG_EDITOR(rr.data);
 
 						// DO SUCCESS
-						api_result _api = JsonUtility.FromJson<api_result>(rr.data);
+						api_result ar = JsonUtility.FromJson<api_result>(rr.data);
 
-						if (_api.is_success)
+						if (ar.is_success)
 						{
 							// The server sends the number base64-encoded; int.Parse throws if the
 							// decoded text is not an integer.
-							ID = int.Parse(helper.decode64(_api.data));
+							ID = int.Parse(helper.decode64(ar.data));
 							helper.LOG_EDITOR("DEVICE ID: " + ID);
 						} else
 						{

@@ -186,11 +186,11 @@ public class game_controller : MonoBehaviour {
 	/// </summary>
 	void set_store_item(GameObject store_item,int amount,string price_tag,buy_action ba){		
 		helper.get_child(helper.get_child(store_item,"Value"),"ValueLabel").GetComponent<UILabel>().text=helper.format_thousand_space(amount);
-		GameObject PriceLabel=helper.get_child(helper.get_child(store_item,"Price"),"PriceLabel");
-		GameObject BgLabel=helper.get_child(helper.get_child(store_item,"Price"),"BG");
-		PriceLabel.GetComponent<UILabel>().text=price_tag;
-		BgLabel.GetComponent<UIButton>().onClick.Clear();
-		BgLabel.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {
+		GameObject price_label=helper.get_child(helper.get_child(store_item,"Price"),"PriceLabel");
+		GameObject price_bg=helper.get_child(helper.get_child(store_item,"Price"),"BG");
+		price_label.GetComponent<UILabel>().text=price_tag;
+		price_bg.GetComponent<UIButton>().onClick.Clear();
+		price_bg.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {
 			ba.Invoke();
 		}));
 	}

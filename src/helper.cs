@@ -239,9 +239,9 @@ public class helper : MonoBehaviour
     {
         // TryParseHtmlString writes its out value even on failure, so the grey default does not
         // survive a bad string.
-        var test = Color.grey;
-        ColorUtility.TryParseHtmlString(hex_color, out test);
-        return test;
+        var color = Color.grey;
+        ColorUtility.TryParseHtmlString(hex_color, out color);
+        return color;
     }
 
     public static GameObject get_child(GameObject parent, string child_name)
@@ -323,12 +323,12 @@ public class helper : MonoBehaviour
             var ret = false;
             // Android only: calls into android.os.Build through JNI and will not work on other
             // platforms.
-            var androidJC = new AndroidJavaClass("android.os.Build");
-            var device_manufacturer = androidJC.GetStatic<string>("MANUFACTURER");
-            var device_model = androidJC.GetStatic<string>("MODEL");
-            var check1 = device_manufacturer.ToLower().Equals("Amazon".ToLower());
-            var check2 = device_model.ToLower().Contains("AFT".ToLower()) || device_model.ToLower().Contains("KF".ToLower());
-            ret = check1 && check2;
+            var build = new AndroidJavaClass("android.os.Build");
+            var device_manufacturer = build.GetStatic<string>("MANUFACTURER");
+            var device_model = build.GetStatic<string>("MODEL");
+            var is_amazon_manufacturer = device_manufacturer.ToLower().Equals("Amazon".ToLower());
+            var is_amazon_model = device_model.ToLower().Contains("AFT".ToLower()) || device_model.ToLower().Contains("KF".ToLower());
+            ret = is_amazon_manufacturer && is_amazon_model;
             return ret;
         }
     }
@@ -345,8 +345,8 @@ public class helper : MonoBehaviour
     /// </summary>
     public static string decode64(string encodedText)
     {
-        var test = Convert.FromBase64String(encodedText);
-        return Encoding.UTF8.GetString(test);
+        var bytes = Convert.FromBase64String(encodedText);
+        return Encoding.UTF8.GetString(bytes);
     }
 
     public static void LOG_EDITOR(string log)

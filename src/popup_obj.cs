@@ -49,20 +49,18 @@ public class popup_obj : MonoBehaviour
                 gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
                 {
 
-                    int getTypeShare = 0; // 0 : Level , 1 : Car
-                    // random(0, 1) makes 0 about twice as likely as 1, so the car branch is chosen
-                    // more often. Cars share from index 50 upward, levels below it.
-                    int setRandomShare = helper.random_not_duplicate(0, 1);
-                    Debug.Log(setRandomShare);
-                    if(setRandomShare == 1)
+                    int share_index = 0;
+                    // 1: level, 0: car. random(0, 1) makes 0 about twice as likely as 1, so the car
+                    // branch is chosen more often. Cars share from index 50 upward, levels below it.
+                    int share_type = helper.random_not_duplicate(0, 1);
+                    Debug.Log(share_type);
+                    if(share_type == 1)
                     {
-                        int selectedMap = PlayerPrefs.GetInt("SelectedLevel", 1);
-                        getTypeShare = selectedMap;
+                        share_index = PlayerPrefs.GetInt("SelectedLevel", 1);
                     }
                     else
                     {
-                        int SelectedCar = PlayerPrefs.GetInt("SelectedCar", 0);
-                        getTypeShare = SelectedCar + 50;
+                        share_index = PlayerPrefs.GetInt("SelectedCar", 0) + 50;
                     }
                     string txt = string.Empty;
                     switch (helper.random(1, 2))
@@ -75,7 +73,7 @@ public class popup_obj : MonoBehaviour
                             break;
                     }
 
-                    game_controller.instance().share(share_txt, string.Empty, txt, getTypeShare);
+                    game_controller.instance().share(share_txt, string.Empty, txt, share_index);
                 });
             }
 

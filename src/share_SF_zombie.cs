@@ -31,9 +31,9 @@ public class share_SF_zombie : MonoBehaviour
         {
             // Picks unit or enemy by the parity of 1 to 10. Because of how random weights its
             // range, odd results (enemy) are slightly more likely.
-            var decide_unit_enemy = helper.random_not_duplicate(1, 10) % 2 == 0;
-            print(decide_unit_enemy);
-            if (decide_unit_enemy)
+            var is_unit = helper.random_not_duplicate(1, 10) % 2 == 0;
+            print(is_unit);
+            if (is_unit)
             {
                 return helper.random_not_duplicate(0, Master.UnitData.listUnitData.Count - 1);
             }
@@ -47,21 +47,21 @@ public class share_SF_zombie : MonoBehaviour
         Master.Audio.PlaySound("snd_click", 0.3f);
         print("share score");
         float scoreValue = -1f;
-        string text2 = string.Empty;
+        string cheer = string.Empty;
         {
             switch (helper.random(1, 4))
             {
                 case 1:
-                    text2 = string_localized.great_();
+                    cheer = string_localized.great_();
                     break;
                 case 2:
-                    text2 = string_localized.well_done() + "!";
+                    cheer = string_localized.well_done() + "!";
                     break;
                 case 3:
-                    text2 = string_localized.good_job() + "!";
+                    cheer = string_localized.good_job() + "!";
                     break;
                 default:
-                    text2 = string_localized.well_played() + "!";
+                    cheer = string_localized.well_played() + "!";
                     break;
             }
         }
@@ -77,7 +77,7 @@ public class share_SF_zombie : MonoBehaviour
                 break;
         }
 
-        game_controller.instance().share(text2, game_over_result, txt, get_random_share_index);
+        game_controller.instance().share(cheer, game_over_result, txt, get_random_share_index);
 
         analytics.UI("share", "score", string.Empty);
     }

@@ -65,10 +65,10 @@ public class star_exchange : MonoBehaviour
                 helper.get_child(helper.get_child(item, "Price"), "BG").GetComponent<TweenColor>().enabled = can;
             }
 
-            var c = can ? helper.color_from_hex("#ffffffff") : helper.color_from_hex("#ffffff79");
-            helper.get_child(helper.get_child(item, "Price"), "BG").GetComponent<UITexture>().color = c;
-            helper.get_child(helper.get_child(item, "Price"), "PriceLabel").GetComponent<UILabel>().color = c;
-            helper.get_child(helper.get_child(item, "Price"), "Icon").GetComponent<UITexture>().color = c;
+            var color = can ? helper.color_from_hex("#ffffffff") : helper.color_from_hex("#ffffff79");
+            helper.get_child(helper.get_child(item, "Price"), "BG").GetComponent<UITexture>().color = color;
+            helper.get_child(helper.get_child(item, "Price"), "PriceLabel").GetComponent<UILabel>().color = color;
+            helper.get_child(helper.get_child(item, "Price"), "Icon").GetComponent<UITexture>().color = color;
         }
     }
 
