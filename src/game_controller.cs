@@ -148,7 +148,7 @@ public class game_controller : MonoBehaviour {
 
 	public void init_or_update_shop(bool status,string message = ""){
 		//-------------FREE
-		int price_unit=(int)Mathf.RoundToInt(constants.BONUS_VIDEO*constants.RATE_USD_UNIT);
+		int price_unit=Mathf.RoundToInt(constants.BONUS_VIDEO*constants.RATE_USD_UNIT);
 		helper.get_child(helper.get_child(item_free,"Value"),"ValueLabel").GetComponent<UILabel>().text = helper.format_thousand_space(price_unit);
 
 		//-------------buy 5 diamond
@@ -300,8 +300,8 @@ public class game_controller : MonoBehaviour {
 	}
 	void show_popup_gift(){
 		//PopUp object
-		gift_popup_clone=Instantiate(gift_popup, GUI.transform) as GameObject;
-		gift_popup_clone.gameObject.SetActive (true);
+		gift_popup_clone=Instantiate(gift_popup, GUI.transform);
+		gift_popup_clone.SetActive (true);
 		gift_popup_clone.GetComponent<RectTransform>().sizeDelta = new Vector2(0,0);
 		gift_popup_clone.transform.localPosition=new Vector3(0,0,0);
 
@@ -359,7 +359,7 @@ public class game_controller : MonoBehaviour {
 				// gets no amount or listener.
 				switch (i) {
 				case 0:					
-					amount_unit = (int)Mathf.RoundToInt(0.040f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(0.040f*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					// The lambda captures amount_unit and day_str declared inside this loop pass,
 					// so each button grants its own day's values rather than the last item's.
@@ -376,7 +376,7 @@ public class game_controller : MonoBehaviour {
 					// Each day's amount is a dollar value times RATE_USD_UNIT, rounded; for
 					// example with a rate of 1000, day 1 gives 40, day 2 gives 50, day 3 gives 60
 					// and day 4 or later gives 80.
-					amount_unit = (int)Mathf.RoundToInt(0.049999997f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(0.049999997f*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -388,7 +388,7 @@ public class game_controller : MonoBehaviour {
 					btn_waiting.SetActive(i>=closed_index);
 					break;
 				case 2:
-					amount_unit = (int)Mathf.RoundToInt(0.06f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(0.06f*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -400,7 +400,7 @@ public class game_controller : MonoBehaviour {
 					btn_waiting.SetActive(i>=closed_index);
 					break;
 				case 3:
-					amount_unit = (int)Mathf.RoundToInt(0.08f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(0.08f*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -464,15 +464,15 @@ public class game_controller : MonoBehaviour {
 		shake_gift_btn();
 	}
 
-	Boolean is_bonus_new_user{
-		get{return PlayerPrefs.GetInt("BONUS_NEW_USER",0)==0?false:true;}
-		set{PlayerPrefs.SetInt("BONUS_NEW_USER",value==true?1:0);}
+	bool is_bonus_new_user{
+		get{return PlayerPrefs.GetInt("BONUS_NEW_USER",0)!=0;}
+		set{PlayerPrefs.SetInt("BONUS_NEW_USER",value?1:0);}
 	}
 	public void bonus_new_user()
 	{
 		if (is_bonus_new_user) {return;}
 		is_bonus_new_user = true;
-		int bonus=(int)Mathf.RoundToInt(constants.BONUS_NEW_USER*constants.RATE_USD_UNIT);
+		int bonus=Mathf.RoundToInt(constants.BONUS_NEW_USER*constants.RATE_USD_UNIT);
 		string message="+"+helper.format_thousand_space(bonus)+" diamonds.\nWelcome GIFT from Lanvodex Game.";
 		show_message(message,false,diamond_3_img,string.Empty);
 		Master.Audio.PlaySound("snd_getReward",-1);
@@ -482,7 +482,7 @@ public class game_controller : MonoBehaviour {
 	public void bonus_visit_youtube()
 	{
 		float amount_usd=0.020f;
-		int bonus=(int)Mathf.RoundToInt(amount_usd*constants.RATE_USD_UNIT);
+		int bonus=Mathf.RoundToInt(amount_usd*constants.RATE_USD_UNIT);
 
 		string message="+"+helper.format_thousand_space(bonus)+" coins \nReward visit Youtube channel.";
 		show_message(message,false,diamond_img,string.Empty);
@@ -610,8 +610,8 @@ public class game_controller : MonoBehaviour {
 
 	//--------------------------------------UX
 	public void show_loading_popup(string message=""){
-		loading_popup_clone=Instantiate(loading_popup, GUI.transform) as GameObject;
-		loading_popup_clone.gameObject.SetActive (true);
+		loading_popup_clone=Instantiate(loading_popup, GUI.transform);
+		loading_popup_clone.SetActive (true);
 	}
 
 	public void hide_loading_popup(){
@@ -620,8 +620,8 @@ public class game_controller : MonoBehaviour {
 	}
 
 	public void show_message(string message,bool is_share=false,Sprite img_more = null,string share_txt=""){
-		GameObject message_popup_clone=Instantiate(message_popup, GUI.transform) as GameObject;
-		message_popup_clone.gameObject.SetActive (true);
+		GameObject message_popup_clone=Instantiate(message_popup, GUI.transform);
+		message_popup_clone.SetActive (true);
 		message_popup_clone.GetComponent<RectTransform>().sizeDelta = new Vector2(0,0);
 		message_popup_clone.transform.localPosition=new Vector3(0,0,0);
 		popup_obj obj=message_popup_clone.GetComponent<popup_obj>();
@@ -819,7 +819,7 @@ public class game_controller : MonoBehaviour {
 		}
 		else
 		{
-			bonus=(int)Mathf.RoundToInt(constants.BONUS_VIDEO*constants.RATE_USD_UNIT);
+			bonus=Mathf.RoundToInt(constants.BONUS_VIDEO*constants.RATE_USD_UNIT);
 			set_money_unit(bonus);
 		string message="+"+helper.format_thousand_space(bonus)+" diamonds \n"+ string_localized.reward() + " video!";
 		show_message(message,false,diamond_img,string.Empty);

@@ -250,9 +250,9 @@ public class helper : MonoBehaviour
         // Deeper descendants are not searched.
         for (int i = 0; i < parent.transform.childCount; i++)
         {
-            if (parent.transform.GetChild(i).transform.name.Equals(child_name))
+            if (parent.transform.GetChild(i).name.Equals(child_name))
             {
-                return parent.transform.GetChild(i).transform.gameObject;
+                return parent.transform.GetChild(i).gameObject;
             }
         }
 
@@ -265,9 +265,9 @@ public class helper : MonoBehaviour
         {
             // Substring match, so "Item" also matches "Item10". The first child in sibling order
             // wins.
-            if (parent.transform.GetChild(i).transform.name.Contains(child_name))
+            if (parent.transform.GetChild(i).name.Contains(child_name))
             {
-                return parent.transform.GetChild(i).transform.gameObject;
+                return parent.transform.GetChild(i).gameObject;
             }
         }
 
@@ -281,7 +281,7 @@ public class helper : MonoBehaviour
     /// </summary>
     public static GameObject GUI_top(GameObject go)
     {
-        var guiChild = UnityEngine.Object.Instantiate(go, go.transform.parent.transform);
+        var guiChild = UnityEngine.Object.Instantiate(go, go.transform.parent);
         guiChild.SetActive(true);
         guiChild.name = go.name;
         UnityEngine.Object.Destroy(go);

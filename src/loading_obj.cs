@@ -17,7 +17,7 @@ public class loading_obj : MonoBehaviour
         {
             for (int i = 0; i < gameObject.transform.childCount; i++)
             {
-                gameObject.transform.GetChild(i).transform.gameObject.SetActive(false);
+                gameObject.transform.GetChild(i).gameObject.SetActive(false);
             }
 
             gameObject.GetComponent<Image>().color = new Color(0, 0, 0, 0);

@@ -23,30 +23,30 @@ public class popup_obj : MonoBehaviour
         for (int i = 0; i < gameObject.transform.childCount; i++)
         {
             // An empty message keeps the text already set in the prefab.
-            if (gameObject.transform.GetChild(i).transform.name == "message_txt" && message.Length > 0)
+            if (gameObject.transform.GetChild(i).name == "message_txt" && message.Length > 0)
             {
-                gameObject.transform.GetChild(i).transform.GetComponent<Text>().text = message;
+                gameObject.transform.GetChild(i).GetComponent<Text>().text = message;
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "close_btn")
+            if (gameObject.transform.GetChild(i).name == "close_btn")
             {
                 // The close button is hidden, so closing goes through ok_btn or Escape.
                 gameObject.transform.GetChild(i).gameObject.SetActive(false);
 
-                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(back);
+                gameObject.transform.GetChild(i).GetComponent<Button>().onClick.AddListener(back);
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "ok_btn")
+            if (gameObject.transform.GetChild(i).name == "ok_btn")
             {
-               gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(back);
+               gameObject.transform.GetChild(i).GetComponent<Button>().onClick.AddListener(back);
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "share_btn")
+            if (gameObject.transform.GetChild(i).name == "share_btn")
             {
                 gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
                 // Listeners are cleared first so a prefab-assigned handler does not also fire.
-                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.RemoveAllListeners();
-                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                gameObject.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
+                gameObject.transform.GetChild(i).GetComponent<Button>().onClick.AddListener(() =>
                 {
 
                     int share_index = 0;
@@ -77,39 +77,39 @@ public class popup_obj : MonoBehaviour
                 });
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "fb_btn")
+            if (gameObject.transform.GetChild(i).name == "fb_btn")
             {
                 gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
 
-                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                gameObject.transform.GetChild(i).GetComponent<Button>().onClick.AddListener(() =>
                 {
                     game_controller.Instance.like();
                 });
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "youtube_btn")
+            if (gameObject.transform.GetChild(i).name == "youtube_btn")
             {
                 gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "rate_btn")
+            if (gameObject.transform.GetChild(i).name == "rate_btn")
             {
                 gameObject.transform.GetChild(i).gameObject.SetActive(is_share);
 
-                gameObject.transform.GetChild(i).transform.GetComponent<Button>().onClick.AddListener(() =>
+                gameObject.transform.GetChild(i).GetComponent<Button>().onClick.AddListener(() =>
                 {
                     game_controller.Instance.rate();
                 });
             }
 
-            if (gameObject.transform.GetChild(i).transform.name == "more_img")
+            if (gameObject.transform.GetChild(i).name == "more_img")
             {
                 bool can_active = more_img != null;
-                gameObject.transform.GetChild(i).transform.gameObject.SetActive(can_active);
+                gameObject.transform.GetChild(i).gameObject.SetActive(can_active);
 
                 if (can_active)
                 {
-                    gameObject.transform.GetChild(i).transform.GetComponent<Image>().sprite = more_img;
+                    gameObject.transform.GetChild(i).GetComponent<Image>().sprite = more_img;
                 }
             }
         }

@@ -23,9 +23,9 @@ public class star_exchange : MonoBehaviour
             Sprite stars = list_star_img[i];
             // Gem price and stars both come from one USD price. Example: if the rates were 10 and
             // 5, a 2.0 price would cost 20 gems for 100 stars.
-            int amount_unit = (int) Mathf.RoundToInt(price_average_usd * constants.RATE_USD_UNIT);
-            int amount_stars = (int) Mathf.RoundToInt(price_average_usd * constants.RATE_USD_UNIT *
-                                                      constants.RATE_UNIT_STARS);
+            int amount_unit = Mathf.RoundToInt(price_average_usd * constants.RATE_USD_UNIT);
+            int amount_stars = Mathf.RoundToInt(price_average_usd * constants.RATE_USD_UNIT *
+                                                constants.RATE_UNIT_STARS);
 
             helper.get_child(helper.get_child(item, "Value"), "ValueLabel").GetComponent<UILabel>().text =
                 helper.format_thousand_space(amount_stars);
@@ -45,8 +45,8 @@ public class star_exchange : MonoBehaviour
                     print("ex change star");
                     // Spending gems changes Gem, which Update detects to rerun init and refresh
                     // which packs can be afforded.
-                    Master.Stats.Gem = (ObscuredInt)(Master.Stats.Gem - amount_unit);
-                    Master.Stats.Star = (ObscuredInt)(Master.Stats.Star + amount_stars);
+                    Master.Stats.Gem = Master.Stats.Gem - amount_unit;
+                    Master.Stats.Star = Master.Stats.Star + amount_stars;
                     string msg = "+" + helper.format_thousand_space(amount_stars)
                                  + " stars.";
                     game_controller.Instance.show_message(msg,
