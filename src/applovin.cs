@@ -7,8 +7,7 @@ public class applovin : MonoBehaviour {
     void Start() {
         // The key must be set before InitializeSdk. It comes from ads_1_data_v2, so that Awake
         // must already have run.
-        string KEY = ads_1_data_v2.applovin_key;
-        AppLovin.SetSdkKey(KEY);
+        AppLovin.SetSdkKey(ads_1_data_v2.applovin_key);
         AppLovin.InitializeSdk();
     }
     // Update is called once per frame

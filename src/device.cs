@@ -25,7 +25,6 @@ public class device: MonoBehaviour
 
 		string url_more = "api/device_id";
 		Dictionary<string, string> list_params = new Dictionary<string, string>();
-		;
 
 		//=================REQUEST
 

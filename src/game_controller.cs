@@ -217,8 +217,7 @@ public class game_controller : MonoBehaviour {
 	public int get_money_unit(){
 		// Reads the "Coins" pref, while set_money_unit adds to Master.Stats.Gem; the two agree
 		// only if that stat is stored under the same key.
-		int money_unit=PlayerPrefs.GetInt ("Coins");
-		return money_unit;
+		return PlayerPrefs.GetInt ("Coins");
 	}
 	public void set_money_unit(int money_unit_add){
 		Master.Stats.Gem += money_unit_add;
@@ -598,8 +597,7 @@ public class game_controller : MonoBehaviour {
 	}
 
 	public void rate(){
-		string url = constants.URL_STORE_ANDROID;
-		Application.OpenURL(url);
+		Application.OpenURL(constants.URL_STORE_ANDROID);
 		analytics.UI("rate",string.Empty,string.Empty);
 	}
 

@@ -292,8 +292,7 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
     }
 
@@ -301,9 +300,7 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool ret = false;
-            ret = true;
-            return ret;
+            return true;
         }
     }
 
@@ -311,8 +308,7 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
     }
 
@@ -320,7 +316,6 @@ public class helper : MonoBehaviour
     {
         get
         {
-            var ret = false;
             // Android only: calls into android.os.Build through JNI and will not work on other
             // platforms.
             var build = new AndroidJavaClass("android.os.Build");
@@ -328,16 +323,14 @@ public class helper : MonoBehaviour
             var device_model = build.GetStatic<string>("MODEL");
             var is_amazon_manufacturer = device_manufacturer.ToLower().Equals("Amazon".ToLower());
             var is_amazon_model = device_model.ToLower().Contains("AFT".ToLower()) || device_model.ToLower().Contains("KF".ToLower());
-            ret = is_amazon_manufacturer && is_amazon_model;
-            return ret;
+            return is_amazon_manufacturer && is_amazon_model;
         }
     }
 
     public static string encode64(string inputText)
     {
         var textBytes = Encoding.UTF8.GetBytes(inputText);
-        var encodedText = Convert.ToBase64String(textBytes);
-        return encodedText;
+        return Convert.ToBase64String(textBytes);
     }
 
     /// <summary>
@@ -364,7 +357,6 @@ public class helper : MonoBehaviour
         // becomes "1 234 567".
         var myInfo = (NumberFormatInfo) CultureInfo.InvariantCulture.NumberFormat.Clone();
         myInfo.NumberGroupSeparator = " ";
-        string formatted = num.ToString("#,0", myInfo);
-        return formatted;
+        return num.ToString("#,0", myInfo);
     }
 }

@@ -18,8 +18,6 @@ public class popup_obj : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        var gm = game_controller.instance();
-
         for (int i = 0; i < gameObject.transform.childCount; i++)
         {
             // An empty message keeps the text already set in the prefab.

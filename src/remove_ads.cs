@@ -30,9 +30,7 @@ public class remove_ads : MonoBehaviour {
     public static int price_unit {
         get {
             //5 - 99 cents
-            int ret = Mathf.RoundToInt(5 * constants.RATE_USD_UNIT) - 1;
-            
-            return ret;
+            return Mathf.RoundToInt(5 * constants.RATE_USD_UNIT) - 1;
         }
     }
     public static void work() {

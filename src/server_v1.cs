@@ -23,8 +23,7 @@ public class server_v1 : MonoBehaviour
 
 		list_params.Add("game_id_bundle", Application.identifier);
 
-		int os_id = 0;
-		os_id = 1;
+		int os_id = 1;
 		list_params.Add("os_id", os_id.ToString());
 
 		//Outcome

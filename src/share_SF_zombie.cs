@@ -46,24 +46,21 @@ public class share_SF_zombie : MonoBehaviour
     {
         Master.Audio.PlaySound("snd_click", 0.3f);
         print("share score");
-        float scoreValue = -1f;
         string cheer = string.Empty;
+        switch (helper.random(1, 4))
         {
-            switch (helper.random(1, 4))
-            {
-                case 1:
-                    cheer = string_localized.great_();
-                    break;
-                case 2:
-                    cheer = string_localized.well_done() + "!";
-                    break;
-                case 3:
-                    cheer = string_localized.good_job() + "!";
-                    break;
-                default:
-                    cheer = string_localized.well_played() + "!";
-                    break;
-            }
+            case 1:
+                cheer = string_localized.great_();
+                break;
+            case 2:
+                cheer = string_localized.well_done() + "!";
+                break;
+            case 3:
+                cheer = string_localized.good_job() + "!";
+                break;
+            default:
+                cheer = string_localized.well_played() + "!";
+                break;
         }
 
         string txt = string.Empty;
