@@ -358,7 +358,7 @@ public class game_controller : MonoBehaviour {
 				// gets no amount or listener.
 				switch (i) {
 				case 0:					
-					amount_unit = Mathf.RoundToInt(0.040f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_1*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					// The lambda captures amount_unit and day_str declared inside this loop pass,
 					// so each button grants its own day's values rather than the last item's.
@@ -375,7 +375,7 @@ public class game_controller : MonoBehaviour {
 					// Each day's amount is a dollar value times RATE_USD_UNIT, rounded; for
 					// example with a rate of 1000, day 1 gives 40, day 2 gives 50, day 3 gives 60
 					// and day 4 or later gives 80.
-					amount_unit = Mathf.RoundToInt(0.049999997f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_2*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -387,7 +387,7 @@ public class game_controller : MonoBehaviour {
 					btn_waiting.SetActive(i>=closed_index);
 					break;
 				case 2:
-					amount_unit = Mathf.RoundToInt(0.06f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_3*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -399,7 +399,7 @@ public class game_controller : MonoBehaviour {
 					btn_waiting.SetActive(i>=closed_index);
 					break;
 				case 3:
-					amount_unit = Mathf.RoundToInt(0.08f*constants.RATE_USD_UNIT);
+					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_4_PLUS*constants.RATE_USD_UNIT);
 					unit_go.GetComponent<Text> ().text = "+"+helper.format_thousand_space(amount_unit);
 					get_btn.GetComponent<Button> ().onClick.AddListener (delegate() {
 						daily_bonus_user (amount_unit, day_str);
@@ -591,8 +591,7 @@ public class game_controller : MonoBehaviour {
 	}
 
 	public void more_game(){
-		string url="http://play.google.com/store/apps/dev?id=0000000000000000000";
-		Application.OpenURL(url);
+		Application.OpenURL(constants.URL_DEVELOPER_ANDROID);
 		analytics.UI("more_game",string.Empty,string.Empty);
 	}
 
@@ -654,7 +653,7 @@ public class game_controller : MonoBehaviour {
 		// The counter grows on every call, so roughly every seventh request shows an ad; it resets
 		// only when an ad is ready, so calls made while none is loaded keep it at 7 or above and
 		// the next ready call shows at once.
-		if(count_interstitial>=7&&is_interstitial_ready)
+		if(count_interstitial>=constants.AMOUNT_GAME_SUCCESS_FOR_SHOW_INTERSTITIAL&&is_interstitial_ready)
 		{
 			count_interstitial=0;
 			// The counter is reset before the remove-ads check, so players who removed ads still

@@ -30,7 +30,7 @@ public class remove_ads : MonoBehaviour {
     public static int price_unit {
         get {
             //5 - 99 cents
-            return Mathf.RoundToInt(5 * constants.RATE_USD_UNIT) - 1;
+            return Mathf.RoundToInt(constants.REMOVE_ADS_PRICE * constants.RATE_USD_UNIT) - 1;
         }
     }
     public static void work() {
