@@ -97,9 +97,9 @@ public class ads_games : MonoBehaviour {
                 if (r.is_success) {
                     // The payload is base64 text that decodes to the same pipe-separated format
                     // that LIST_INSTALLED_GAMES_ID stores.
-                    string data_de = helper.decode64(r.data);
+                    string data_decoded = helper.decode64(r.data);
 
-                    LIST_INSTALLED_GAMES_ID = new List<string>(data_de.Split('|'));
+                    LIST_INSTALLED_GAMES_ID = new List<string>(data_decoded.Split('|'));
                     update_list();
 
                 } else {

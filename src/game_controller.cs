@@ -322,9 +322,9 @@ public class game_controller : MonoBehaviour {
 				GameObject day_go=helper.get_child(gift_popup_clone.transform.GetChild(x).gameObject,"day_txt");
 				day_go.GetComponent<Text>().text=day_str;
 
-				GameObject btn_close = helper.get_child (gift_popup_clone.transform.GetChild (x).gameObject, "check_img");
-				GameObject btn_waiting = helper.get_child (gift_popup_clone.transform.GetChild (x).gameObject, "waiting_txt");
-				btn_waiting.GetComponent<Text> ().text = string_localized.waiting_for_you_();	
+				GameObject check_go = helper.get_child (gift_popup_clone.transform.GetChild (x).gameObject, "check_img");
+				GameObject waiting_go = helper.get_child (gift_popup_clone.transform.GetChild (x).gameObject, "waiting_txt");
+				waiting_go.GetComponent<Text> ().text = string_localized.waiting_for_you_();	
 				// current_day_available stays -1 when no reward is due, so no day's get button
 				// turns on.
 				int current_day_available=-1;
@@ -335,23 +335,23 @@ public class game_controller : MonoBehaviour {
 					else{current_day_available=0;}
 				}
 				bool is_available = daily_reward.is_available ();
-				int closed_index = -1;
-				int waiting_index = -1;
-				// waiting_index is the last day already claimed and closed_index the first day
-				// still ahead; day 3 for example gives checks on items 0 to 2 and "waiting" on
-				// items 3 and later.
+				int first_waiting_index = -1;
+				int last_checked_index = -1;
+				// last_checked_index is the last day already claimed and first_waiting_index the
+				// first day still ahead; day 3 for example gives checks on items 0 to 2 and "waiting"
+				// on items 3 and later.
 				if (daily_reward.is_day_4_plus ()) {
-					closed_index = 4;
-					waiting_index = 3;
+					first_waiting_index = 4;
+					last_checked_index = 3;
 				} else if (daily_reward.is_day_3 ()) {
-					closed_index = 3;
-					waiting_index = 2;
+					first_waiting_index = 3;
+					last_checked_index = 2;
 				} else if (daily_reward.is_day_2 ()) {
-					closed_index = 2;
-					waiting_index = 1;
+					first_waiting_index = 2;
+					last_checked_index = 1;
 				} else {
-					closed_index = 1;
-					waiting_index = 0;
+					first_waiting_index = 1;
+					last_checked_index = 0;
 				}
 				// i counts only children whose names contain "item", in child order, so the popup
 				// prefab must list its day items first to last; a fifth item matches no case and
@@ -368,8 +368,8 @@ public class game_controller : MonoBehaviour {
 						daily_reward.reset_day_4_plus();
 					});
 					get_btn.SetActive (i == current_day_available && is_available);
-					btn_close.SetActive(i<=waiting_index);
-					btn_waiting.SetActive(i>=closed_index);
+					check_go.SetActive(i<=last_checked_index);
+					waiting_go.SetActive(i>=first_waiting_index);
 					break;
 				case 1:
 					// Each day's amount is a dollar value times RATE_USD_UNIT, rounded; for
@@ -383,8 +383,8 @@ public class game_controller : MonoBehaviour {
 						daily_reward.reset_day_4_plus();
 					});
 					get_btn.SetActive (i == current_day_available && is_available);
-					btn_close.SetActive(i<=waiting_index);
-					btn_waiting.SetActive(i>=closed_index);
+					check_go.SetActive(i<=last_checked_index);
+					waiting_go.SetActive(i>=first_waiting_index);
 					break;
 				case 2:
 					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_3*constants.RATE_USD_UNIT);
@@ -395,8 +395,8 @@ public class game_controller : MonoBehaviour {
 						daily_reward.reset_day_4_plus();
 					});
 					get_btn.SetActive (i == current_day_available && is_available);
-					btn_close.SetActive(i<=waiting_index);
-					btn_waiting.SetActive(i>=closed_index);
+					check_go.SetActive(i<=last_checked_index);
+					waiting_go.SetActive(i>=first_waiting_index);
 					break;
 				case 3:
 					amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_4_PLUS*constants.RATE_USD_UNIT);
@@ -410,8 +410,8 @@ public class game_controller : MonoBehaviour {
 						analytics.FRAUD("gift","day_4_plus", daily_reward.get_count_day_4_plus().ToString());
 					});
 					get_btn.SetActive (i == current_day_available && is_available);
-					btn_close.SetActive(i<=waiting_index);
-					btn_waiting.SetActive(i>=closed_index);
+					check_go.SetActive(i<=last_checked_index);
+					waiting_go.SetActive(i>=first_waiting_index);
 					break;
 				}
 				i++;

@@ -92,7 +92,7 @@ public class share_SF_zombie : MonoBehaviour
         print("share unit");
 
         var selectedUnit = Master.UnitData.GetUnitDataWithUpgradeByID(unitSelectedID);
-        var ms = string_localized.unlocked_successfully_() + " " + selectedUnit.UnitName;
+        var message = string_localized.unlocked_successfully_() + " " + selectedUnit.UnitName;
         string txt = string.Empty;
         switch (helper.random_not_duplicate(1, 3))
         {
@@ -112,7 +112,7 @@ public class share_SF_zombie : MonoBehaviour
 
         // The fallback case can only run if random_not_duplicate ever returns a value outside 1 to
         // 3.
-        game_controller.instance().share(string_localized.congratulations_(), ms, txt, unit_share_index);
+        game_controller.instance().share(string_localized.congratulations_(), message, txt, unit_share_index);
 
         analytics.UI("share", "unit", unitSelectedID);
     }
@@ -131,7 +131,7 @@ public class share_SF_zombie : MonoBehaviour
 
 
         var selectedEnemy = Master.EnemyData.GetEnemyDataByID(enemyID);
-        var ms = string_localized.unlocked_successfully_() + " " + selectedEnemy.EnemyName;
+        var message = string_localized.unlocked_successfully_() + " " + selectedEnemy.EnemyName;
         string txt = string.Empty;
         switch (helper.random_not_duplicate(1, 3))
         {
@@ -149,7 +149,7 @@ public class share_SF_zombie : MonoBehaviour
                 break;
         }
 
-        game_controller.instance().share(string_localized.congratulations_(), ms, txt, zombie_share_index);
+        game_controller.instance().share(string_localized.congratulations_(), message, txt, zombie_share_index);
 
         analytics.UI("share", "zombies", enemyID);
     }
